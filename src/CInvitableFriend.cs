@@ -1,0 +1,5 @@
+public class CInvitableFriend
+{
+	public string Name;
+	public string InviteToken;
+}

@@ -1,0 +1,5 @@
+public class CLevel
+{
+	public string Name;
+	public string Type;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CScrollview : MonoBehaviour
+{
+	public float _ScrollRange;
+}

@@ -1,0 +1,4 @@
+public interface IContextScreen
+{
+	CBaseScreen _FromScreen { get; set; }
+}
