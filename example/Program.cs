@@ -129,13 +129,13 @@ public class Program
 		logic.gameObject.SendMessage("OnApplicationPause", true);
 	}
 
-	static void Tap(FUIButton button)
+	public static void Tap(FUIButton button)
 	{
 		button.OnPress(true);
 		button.OnPress(false);
 	}
 
-	static IEnumerable<Transform> Children(Transform parent)
+	public static IEnumerable<Transform> Children(Transform parent)
 	{
 		return Enumerable.Range(0, parent.childCount).Select(parent.GetChild);
 	}

@@ -19,31 +19,24 @@ public class GameTests
 		UnityPlayerActivity.preferences.Clear();
 	}
 
-	static void Tap(FUIButton button)
-	{
-		button.OnPress(true);
-		button.OnPress(false);
-	}
-
 	static List<CFriendItemGUI> OpenFriends(CGameLogic logic)
 	{
-		Tap(logic._MenuScreen.transform.GetChild(0).GetComponent<FUIButton>());
-		Transform grid = logic._FriendsScreen._FriendGrid.transform;
-		return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i).GetComponent<CFriendItemGUI>()).Where(row => row != null).ToList();
+		Program.Tap(logic._MenuScreen.transform.GetChild(0).GetComponent<FUIButton>());
+		return Program.Children(logic._FriendsScreen._FriendGrid.transform).Select(t => t.GetComponent<CFriendItemGUI>()).Where(row => row != null).ToList();
 	}
 
 	[Fact]
 	public void InvitingCheckedFriendsPaysCoinsSavesAndHidesTheirRows()
 	{
 		CGameLogic logic = Program.LoadScene("Zoe", "Adam", "Mia");
-		Tap(logic._MenuScreen.transform.GetChild(1).GetComponent<FUIButton>());
+		Program.Tap(logic._MenuScreen.transform.GetChild(1).GetComponent<FUIButton>());
 		List<CFriendItemGUI> rows = OpenFriends(logic);
 		Assert.Equal(new[] { "Adam", "Mia", "Zoe" }, rows.Select(row => row._Name.text));
 		Assert.Equal(logic._ColorScheme._Primary, rows[0]._Button._PressColor);
 		Assert.Equal(-730, logic._FriendsScreen._InviteFriendsButton.transform.localPosition.y);
-		Tap(rows[0]._CheckBox);
-		Tap(rows[2]._CheckBox);
-		Tap(logic._FriendsScreen._InviteFriendsButton);
+		Program.Tap(rows[0]._CheckBox);
+		Program.Tap(rows[2]._CheckBox);
+		Program.Tap(logic._FriendsScreen._InviteFriendsButton);
 		CPlayer saved = logic._PlayerDAO.Load();
 		Assert.Equal(new[] { 10, 40 }, new[] { saved._Coins, saved._InviteBank });
 		Assert.Equal("10", logic._GameScreen._CoinsLabel.text);
@@ -57,7 +50,7 @@ public class GameTests
 	{
 		CGameLogic logic = Program.LoadScene();
 		Assert.Empty(OpenFriends(logic));
-		Tap(logic._FriendsScreen._BackButton);
+		Program.Tap(logic._FriendsScreen._BackButton);
 		Assert.True(logic._MenuScreen.gameObject.activeSelf);
 		Assert.False(logic._FriendsScreen.gameObject.activeSelf);
 	}
@@ -70,16 +63,16 @@ public class GameTests
 		FUIButton invite = logic._FriendsScreen._InviteFriendsButton;
 		FUIButton selectAll = logic._FriendsScreen._SelectAllButton;
 		Assert.False(invite._Enabled);
-		Tap(rows[0]._CheckBox);
-		Tap(rows[1]._CheckBox);
-		Tap(rows[0]._CheckBox);
+		Program.Tap(rows[0]._CheckBox);
+		Program.Tap(rows[1]._CheckBox);
+		Program.Tap(rows[0]._CheckBox);
 		Assert.True(invite._Enabled);
-		Tap(rows[1]._CheckBox);
+		Program.Tap(rows[1]._CheckBox);
 		Assert.False(invite._Enabled);
-		Tap(selectAll);
+		Program.Tap(selectAll);
 		Assert.Equal("SELECT NONE", selectAll._Label.text);
 		Assert.True(rows.All(row => row._CheckBox._Checked) && invite._Enabled);
-		Tap(selectAll);
+		Program.Tap(selectAll);
 		Assert.Equal("SELECT ALL", selectAll._Label.text);
 		Assert.True(rows.All(row => !row._CheckBox._Checked) && !invite._Enabled);
 	}
@@ -90,12 +83,12 @@ public class GameTests
 		CGameLogic logic = Program.LoadScene("Zoe", "Adam", "Mia");
 		logic._Player._InviteBank = 5;
 		List<CFriendItemGUI> rows = OpenFriends(logic);
-		Tap(rows[0]._CheckBox);
-		Tap(rows[1]._CheckBox);
-		Tap(logic._FriendsScreen._InviteFriendsButton);
+		Program.Tap(rows[0]._CheckBox);
+		Program.Tap(rows[1]._CheckBox);
+		Program.Tap(logic._FriendsScreen._InviteFriendsButton);
 		Assert.Equal(new[] { 5, 0 }, new[] { logic._Player._Coins, logic._Player._InviteBank });
-		Tap(rows[2]._CheckBox);
-		Tap(logic._FriendsScreen._InviteFriendsButton);
+		Program.Tap(rows[2]._CheckBox);
+		Program.Tap(logic._FriendsScreen._InviteFriendsButton);
 		Assert.Equal(5, logic._Player._Coins);
 		Assert.False(rows[2].gameObject.activeSelf);
 	}
@@ -106,7 +99,7 @@ public class GameTests
 		CGameLogic logic = Program.LoadScene();
 		logic._PlayGameService.UnlockLevelAchievement(2);
 		Assert.Empty(Social.unlockedAchievements);
-		Tap(logic._MenuScreen.transform.GetChild(1).GetComponent<FUIButton>());
+		Program.Tap(logic._MenuScreen.transform.GetChild(1).GetComponent<FUIButton>());
 		Assert.True(logic._PlayGameService.isAuthenticated());
 		foreach (int level in new[] { 2, 4, 200, 245, 10, 250 })
 		{
