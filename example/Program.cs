@@ -9,6 +9,7 @@ public class Program
 	public static CGameLogic LoadScene(params string[] friendNames)
 	{
 		GameObject game = new GameObject("GameLogic");
+		game.SetActive(false);
 		CGameLogic logic = game.AddComponent<CGameLogic>();
 		logic._PlayerDAO = game.AddComponent<CPlayerDAO>();
 		logic._PlayGameService = game.AddComponent<CPlayGameService>();

@@ -115,7 +115,7 @@ public class CFriendsScreen : CBaseScreen, IContextScreen
 			{
 				foreach (CFriendItemGUI friend in _FriendsList)
 				{
-					friend._CheckBox.SetChecked(true);
+					friend._CheckBox.SetChecked(friend.gameObject.activeSelf);
 				}
 
 				_SelectAllButton._Label.text = "SELECT NONE";

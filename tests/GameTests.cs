@@ -43,6 +43,9 @@ public class GameTests
 		Assert.Equal(new[] { false, true, false }, rows.Select(row => row.gameObject.activeSelf));
 		Assert.Equal(-100, logic._FriendsScreen._Stop.transform.localPosition.y);
 		Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_EVANGELIST" }, Social.unlockedAchievements);
+		Program.Tap(logic._FriendsScreen._SelectAllButton);
+		Program.Tap(logic._FriendsScreen._InviteFriendsButton);
+		Assert.Equal(15, logic._Player._Coins);
 	}
 
 	[Fact]
