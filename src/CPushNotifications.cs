@@ -103,13 +103,13 @@ public class CPushNotifications : CInteractionBase
 			nameLetter = cleanedString[0].ToString();
 		}
 
-		string tickerTxt24 = "To help you with the " + levelCategory + " you are stuck on, here is your clue: it starts with the letter " + nameLetter + ".";
-		string titlle24 = "Hint: The puzzle starts with a letter " + nameLetter;
-		ScheduleNotification ((72)*60*60, tickerTxt24, "Open", 2, titlle24, 72); 
+		string hintText = "To help you with the " + levelCategory + " you are stuck on, here is your clue: it starts with the letter " + nameLetter + ".";
+		string hintTitle = "Hint: The puzzle starts with a letter " + nameLetter;
+		ScheduleNotification ((72)*60*60, hintText, "Open", 2, hintTitle, 72); 
 
-		string tickerTxt25 = "Answer to the " + levelCategory + " you are stuck on is: " + currentLevel.Name + ".";
-		string titlle25 = "Answer to the puzzle is " + currentLevel.Name;
-		ScheduleNotification ((120)*60*60, tickerTxt25, "Open", 3, titlle25, 120); 
+		string answerText = "Answer to the " + levelCategory + " you are stuck on is: " + currentLevel.Name + ".";
+		string answerTitle = "Answer to the puzzle is " + currentLevel.Name;
+		ScheduleNotification ((120)*60*60, answerText, "Open", 3, answerTitle, 120); 
 
 	}
 	
