@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 public class CPushNotifications : CInteractionBase
@@ -63,8 +62,7 @@ public class CPushNotifications : CInteractionBase
 
 	public void ScheduleIconicLocals()
 	{
-		CPlayer player;
-		player = _GameLogic._Player;
+		CPlayer player = _GameLogic._Player;
 		CLevelDAO leveldata = _GameLogic._GameScreen._LevelData;
 		CLevel currentLevel = _GameLogic._GameScreen.GetCurrentLevel();
 
@@ -79,9 +77,7 @@ public class CPushNotifications : CInteractionBase
 			"A new day brings a new perspective.",
 			"Crack the visual code today."};
 		
-		List<string> message = new List<string>(findMessage);
-		
-		ScheduleNotification ((48)*60*60, msg, "Open", 1, message[UnityEngine.Random.Range(0, message.Count)], 48);
+		ScheduleNotification ((48)*60*60, msg, "Open", 1, findMessage[UnityEngine.Random.Range(0, findMessage.Length)], 48);
 		
 		string levelCategory = "level";
 		switch(currentLevel.Type.ToLower())
