@@ -4,16 +4,16 @@ using UnityEngine;
 
 public class CPlayerDAO:MonoBehaviour
 {
-	int isPreferenceFeteched;
-	string prefrenceString = "ISPREFERENCEFETCHED";
+	int isPreferenceFetched;
+	string preferenceFetchedKey = "ISPREFERENCEFETCHED";
 	AndroidJavaClass unityPlayer;
 	AndroidJavaObject activity;
 	int noLevel = -1;
 
 	void LoadPrevPref()
 	{
-		isPreferenceFeteched	= PlayerPrefs.GetInt (prefrenceString);
-		if(isPreferenceFeteched == 0)
+		isPreferenceFetched	= PlayerPrefs.GetInt (preferenceFetchedKey);
+		if(isPreferenceFetched == 0)
 		{
 			unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
@@ -57,7 +57,7 @@ public class CPlayerDAO:MonoBehaviour
 				player._InviteBank = 50;
 
 				//this ensures that preferences are loaded only once
-				PlayerPrefs.SetInt(prefrenceString,1);
+				PlayerPrefs.SetInt(preferenceFetchedKey,1);
 
 			}
 			else
